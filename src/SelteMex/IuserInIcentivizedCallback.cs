@@ -1,0 +1,8 @@
+namespace SelteMex {
+	/// <summary>
+	/// Callback used to incentivize users.
+	/// </summary>
+	internal interface IuserInIcentivizedCallback {
+		void incentivizeUsers();
+	}
+}
