@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A car component that pcar1 switches on and off with the vehicle mode.
+/// </summary>
+public class RotateArrow : MonoBehaviour {
+}
