@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -77,13 +78,10 @@ namespace UnityEngine
 				if (!candidate.activeInHierarchy || distance < 0 || distance >= nearest
 					|| Math.Abs(position.x - ray.origin.x) > scale.x / 2 || Math.Abs(position.y - ray.origin.y) > scale.y / 2)
 					continue;
-				foreach (Component component in candidate.components)
-					if (component is Collider && ((Collider)component).enabled)
-					{
-						hitInfo.collider = (Collider)component;
-						nearest = distance;
-						break;
-					}
+				Collider collider = candidate.GetComponents<Collider>().FirstOrDefault(c => c.enabled);
+				if (collider == null) continue;
+				hitInfo.collider = collider;
+				nearest = distance;
 			}
 			return hitInfo.collider != null;
 		}

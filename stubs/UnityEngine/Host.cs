@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -151,11 +152,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Scripts()
 		{
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject o in objects)
-				foreach (Component component in o.components)
-					if (component is MonoBehaviour) scripts.Add((MonoBehaviour)component);
-			return scripts;
+			return objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 		}
 	}
 }

@@ -85,9 +85,8 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null)
 		{
 			bool received = false;
-			foreach (Component component in components.ToArray())
-				if (component is MonoBehaviour)
-					received |= Host.Call(component, methodName, value);
+			foreach (MonoBehaviour script in GetComponents<MonoBehaviour>())
+				received |= Host.Call(script, methodName, value);
 			if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 
