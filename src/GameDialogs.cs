@@ -132,9 +132,10 @@ public class GameDialogs : SelteMex.GSSNetworkHandlerDelegate {
 		if (!diaCalled && checksucessdialog)
 		{
 			   
-			// Stores the scene index as progress. LevelSelection clamps this value to 1–5 when it
-			// reads it.
-			PlayerPrefs.SetInt("LevelOpen", Application.loadedLevel);
+			// Stores the scene index as progress unless the saved one is higher. LevelSelection clamps
+			// this value to 1–5 when it reads it.
+			if (Application.loadedLevel > PlayerPrefs.GetInt("LevelOpen"))
+				PlayerPrefs.SetInt("LevelOpen", Application.loadedLevel);
 			startmission.again = true;
 			// Adds the reward to both the saved total and the static session total. For example, a
 			// saved 300 becomes 400.
@@ -185,7 +186,8 @@ public class GameDialogs : SelteMex.GSSNetworkHandlerDelegate {
         if (!diaCalled  && checksucessdialog)
         {
 
-            PlayerPrefs.SetInt("LevelOpen", Application.loadedLevel);
+            if (Application.loadedLevel > PlayerPrefs.GetInt("LevelOpen"))
+                PlayerPrefs.SetInt("LevelOpen", Application.loadedLevel);
             startmission.again = true;
             PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 100);
             cash += 100;
@@ -376,6 +378,7 @@ public class GameDialogs : SelteMex.GSSNetworkHandlerDelegate {
 		TimeController.isGamePaused = false;
 		Time.timeScale = 1;
 		timebg.SetActive(true);
+		jstick.SetActive(true);
 		startmission.again = false;
 		
 	}

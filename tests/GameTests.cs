@@ -192,7 +192,7 @@ public class GameTests
 		Assert.Contains("paused active", output);
 		Assert.Equal(2, Count(output, "MoPub showAd interstitial-gameplay-end"));
 		Assert.Equal(1, Time.timeScale);
-		Assert.True(Active("canvus") && Active("timebg") && Active("btn_Paused"));
+		Assert.True(Active("canvus") && Active("timebg") && Active("btn_Paused") && Active("jstick"));
 		Assert.False(Active("paused"));
 	}
 
@@ -219,6 +219,8 @@ public class GameTests
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(cash + 100, GameDialogs.cash);
 		Assert.True(Host.Find("Level2").GetComponent<BoxCollider>().enabled);
+		Run(Level1 + "send GameDialogs Dia_Success\nsend GameDialogs Btn_Next\nsend GameDialogs Dia_Success\nsend GameDialogs remindlater", null, 5);
+		Assert.Equal(5, PlayerPrefs.GetInt("LevelOpen"));
 	}
 
 	[Theory]
