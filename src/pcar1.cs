@@ -34,7 +34,7 @@ public class pcar1 : MonoBehaviour {
 			wing.transform.localScale = new Vector3(wing.transform.localScale.x+speed,wing.transform.localScale.y,wing.transform.localScale.z);
 		}
 			
-		// Fold: shrinks x scale with the same growing speed until it reaches 0 or below.
+		// Fold: shrinks x scale, with speed growing the same way from 0, until it reaches 0 or below.
 		if(checkflywing2){
 			speed+=0.00008f;
 			wing.transform.localScale = new Vector3(wing.transform.localScale.x-speed,wing.transform.localScale.y,wing.transform.localScale.z);
@@ -52,6 +52,7 @@ public class pcar1 : MonoBehaviour {
 	public void carr(){
 		wing2.SetActive(false);
 		checkflywing2 = true;
+		speed = 0;
 		wing.transform.localScale = new Vector3(1,wing.transform.localScale.y,wing.transform.localScale.z);
 		car.GetComponent<VehicleControl>().enabled = true;
 		car.GetComponent<VehicleDamage>().enabled = true;
@@ -76,6 +77,7 @@ public class pcar1 : MonoBehaviour {
 	public void fly(){
 		wing2.SetActive(false);
 		checkflywing = true;
+		speed = 0;
 		// Reset to 0 so the unfold in Update always starts from a folded wing.
 		wing.transform.localScale = new Vector3(0,wing.transform.localScale.y,wing.transform.localScale.z);
 		car.GetComponent<VehicleControl>().enabled = false;
@@ -84,6 +86,8 @@ public class pcar1 : MonoBehaviour {
 		car.GetComponent<CapsuleCollider>().enabled = false;
 		car.GetComponent<BoxCollider>().enabled = true;
 		car.GetComponent<Controlljoystick>().enabled = true;
+		car.GetComponent<Controlshorizontal>().enabled = false;
+		car.GetComponent<Controlsvertical>().enabled = false;
 		car.GetComponent<maxi>().enabled = false;
 		// Kinematic without gravity means physics no longer moves the car, so movement comes only
 		// from the joystick control.

@@ -244,7 +244,7 @@ public class GameTests
 	[Fact]
 	public void FlyUnfoldsTheWingAndCarFoldsIt()
 	{
-		string output = Run(Level1 + "send car fly\nshow car\nshow joystick\nwait 4\nshow wing\nsend car carr\nwait 1\nshow car");
+		string output = Run(Level1 + "send car fly\nshow car\nshow joystick\nwait 4\nshow wing\nsend car carr\nwait 3\nshow car");
 		Assert.Contains("Rigidbody useGravity False isKinematic True", output);
 		Assert.Contains("joystick active", output);
 		string[] modes = output.Split("wing active");
