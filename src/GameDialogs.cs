@@ -163,7 +163,7 @@ public class GameDialogs : SelteMex.GSSNetworkHandlerDelegate {
 			
 			money.text = "Money earned till now: $" + PlayerPrefs.GetInt("Cash").ToString();
 			// Reads the number Update wrote last, before timeScale goes to 0 below.
-			finalTime.text = "Time of Completion: " + finalTime.text.ToString() +" Sec";
+			finalTime.text = "Time of Completion: " + finalTime.text +" Sec";
 			
 			ShowAdd();
 			
@@ -212,7 +212,7 @@ public class GameDialogs : SelteMex.GSSNetworkHandlerDelegate {
             jstick.SetActive(false);
 
             money.text = "Money earned till now: $" + PlayerPrefs.GetInt("Cash").ToString();
-            finalTime.text = "Time of Completion: " + finalTime.text.ToString() + " Sec";
+            finalTime.text = "Time of Completion: " + finalTime.text + " Sec";
 
             ShowAdd();
 

@@ -40,7 +40,7 @@ public class MainMenu : SelteMex.GSSNetworkHandlerDelegate
         {
             if (!TenlogixAds.tenlogixAdsSdk_initialized)
             {
-                Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+                Screen.sleepTimeout = SleepTimeout.NeverSleep;
                 // Passing this routes the result to NetworkCallSuccess or NetworkCallFailure
                 // below.
                 NetworkHandler handlerNetwork = new NetworkHandler(this);
