@@ -18,8 +18,8 @@ public class pcar1 : MonoBehaviour {
 	public GameObject wing;
 	public GameObject wing2;
 	public float speed = 0f;
-	bool checkflywing = false;
-	bool checkflywing2 = false;
+	bool wingUnfolding = false;
+	bool wingFolding = false;
 	// Use this for initialization
 	void Start () {
 	}
@@ -29,21 +29,21 @@ public class pcar1 : MonoBehaviour {
 		Debug.Log(wing.transform.localScale.x);
 		// Unfold: speed grows each frame, so the wing x scale accelerates from 0 until it reaches
 		// 1.5.
-		if(checkflywing){
+		if(wingUnfolding){
 			speed+=0.00008f;
 			wing.transform.localScale = new Vector3(wing.transform.localScale.x+speed,wing.transform.localScale.y,wing.transform.localScale.z);
 		}
 			
 		// Fold: shrinks x scale, with speed growing the same way from 0, until it reaches 0 or below.
-		if(checkflywing2){
+		if(wingFolding){
 			speed+=0.00008f;
 			wing.transform.localScale = new Vector3(wing.transform.localScale.x-speed,wing.transform.localScale.y,wing.transform.localScale.z);
 		}
 		// Stop checks run after scaling, so the last step can overshoot 1.5 or go below 0.
 		if(wing.transform.localScale.x>=1.5f)
-			checkflywing = false;
+			wingUnfolding = false;
 		if(wing.transform.localScale.x<=0)
-			checkflywing2 = false;
+			wingFolding = false;
 
 	}
 	/// <summary>
@@ -51,7 +51,7 @@ public class pcar1 : MonoBehaviour {
 	/// </summary>
 	public void carr(){
 		wing2.SetActive(false);
-		checkflywing2 = true;
+		wingFolding = true;
 		speed = 0;
 		wing.transform.localScale = new Vector3(1,wing.transform.localScale.y,wing.transform.localScale.z);
 		car.GetComponent<VehicleControl>().enabled = true;
@@ -76,7 +76,7 @@ public class pcar1 : MonoBehaviour {
 	}
 	public void fly(){
 		wing2.SetActive(false);
-		checkflywing = true;
+		wingUnfolding = true;
 		speed = 0;
 		// Reset to 0 so the unfold in Update always starts from a folded wing.
 		wing.transform.localScale = new Vector3(0,wing.transform.localScale.y,wing.transform.localScale.z);
