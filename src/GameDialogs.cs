@@ -252,16 +252,16 @@ public class GameDialogs : SelteMex.GSSNetworkHandlerDelegate {
 	/// Passing true shows the pause dialog and passing false hides it. In both cases time is frozen
 	/// and ads are shown.
 	/// </summary>
-	public void Dia_Paused(bool a)
+	public void Dia_Paused(bool show)
 	{
 		startmission.again = true;
 		canvus.SetActive(false);
 		timebg.SetActive(false);
         Time.timeScale = 0;
-        paused.SetActive(a);
-		allBG.SetActive(a);
+        paused.SetActive(show);
+		allBG.SetActive(show);
 		jstick.SetActive(false);
-		DisableVehControls(!a);
+		DisableVehControls(!show);
 		
 		if (Application.platform == RuntimePlatform.Android && MainMenu.ispaid==false)
 		{
@@ -308,7 +308,7 @@ public class GameDialogs : SelteMex.GSSNetworkHandlerDelegate {
 		btn_Paused.SetActive(false);
 		jstick.SetActive(false);
 	}
-	public void DisableVehControls(bool a)
+	public void DisableVehControls(bool enable)
 	{
 	}
 
